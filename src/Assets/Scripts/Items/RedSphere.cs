@@ -1,0 +1,5 @@
+using UnityEngine;
+
+public class RedSphere : Item
+{
+}//End of RedSphere
