@@ -34,6 +34,11 @@ public class ItemManager : MonoBehaviour {
 		if (itemsInRange.Length >= 1) {
 			//we have at least one item in range
 			//make sure to revert everything
+			if (closestItem && closestItem != itemsInRange[0])
+			{
+				//last frame's closest item may have left range
+				closestItem.GetComponent<Item> ().Revert ();
+			}
 			closestItem = itemsInRange[0];
 			
 			if (itemsInRange.Length > 1) {

@@ -50,6 +50,13 @@ public class JobTests : LevelTest
         Assert.True(key.highlighted);
         Assert.Equal(Color.blue, Shown(key));
 
+        //walking on to the glove leaves the key unhighlighted
+        player.transform.position = new Vector3(-0.5f, 0.5f, 3);
+        Level.Run(1);
+        Assert.True(Level.powerGlove.highlighted);
+        Assert.False(key.highlighted);
+        Assert.Equal(Color.white, Shown(key));
+        player.transform.position = new Vector3(2, 0.5f, 2);
         Level.Run(1, "PickUpAndDropPlayerOne");
         Assert.Same(key, Hands(player).currentItem);
         Assert.Same(player.transform.GetChild(0), key.transform.parent);
