@@ -100,7 +100,7 @@ public class Pointer : MonoBehaviour {
 			myPowerGlove.SetActive(true);
 
 			GameObject tempOrb = (GameObject)Instantiate(Resources.Load<GameObject>("TeleportOrb"), transform.position + new Vector3(0,0.5f,0), transform.rotation);
-			Destroy(tempOrb, 0.5f);
+			Destroy(tempOrb, Item.TIME_FOR_PARTICLE_TO_BE_ACTIVE);
 
 			GetComponent<AudioSource>().PlayOneShot(Resources.Load<AudioClip>("Zap"));
 
