@@ -38,11 +38,11 @@ public class DoorScript : MonoBehaviour {
         {
             PlayerInDoor = other.transform.root.gameObject;
             Debug.Log("FlashButtons");
-            FlashingButtons cChar = other.transform.root.GetComponent<FlashingButtons>();
-            if (cChar.flashedA && cChar.flashedX&& cChar.flashedB == false)
+            FlashingButtons flashingButtons = other.transform.root.GetComponent<FlashingButtons>();
+            if (flashingButtons.flashedA && flashingButtons.flashedX&& flashingButtons.flashedB == false)
             {
                 Debug.Log("FlashB");
-                cChar.Flash();
+                flashingButtons.Flash();
             }
         }
     }
