@@ -20,7 +20,7 @@ public abstract class Item : MonoBehaviour
     /// </summary>
     internal const float DISTANCE_TO_GO_DOWN = 999;
     /// <summary>
-    /// /// The measurement in world space to move an item sideways to the other world.
+    /// The measurement in world space to move an item sideways to the other world.
     /// </summary>
     internal const float DISTANCE_TO_GO_SIDEWAYS = 1000;
 
