@@ -1,4 +1,4 @@
-// Parallel's start: Unity cannot run here, so this program does its part. It builds a small level and runs
+// Plays Parallel: Unity cannot run here, so this program does its part. It builds a small level and runs
 // its frames from standard input. Each line is one frame of 1/50 s naming the buttons pressed and the axes
 // held in it (PickUpAndDropPlayerOne HorizontalPlayerOne=1); a number at the start of a line runs that
 // many such frames. After each line it prints the clock, the players and the items.

@@ -4,7 +4,7 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-//Each test starts on the small level that the start builds, and runs its frames.
+//Each test starts on the small level that the example builds, and runs its frames.
 public abstract class LevelTest
 {
     protected LevelTest() => Level.Build();

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-//The rules, branches and error paths that the jobs rest on.
+//The rules, branches and error paths that the gameplay rests on.
 public class RuleTests : LevelTest
 {
     [Fact]

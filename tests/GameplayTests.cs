@@ -2,8 +2,8 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-//One test a job of the game.
-public class JobTests : LevelTest
+//One test for each thing the game lets the players do.
+public class GameplayTests : LevelTest
 {
     [Fact]
     public void PlayerWalksAlongTheCameraAndRespawns()
